@@ -184,10 +184,10 @@ namespace allatro
                     }
                 }
 
-                if ((sVersion == null) || (sVersion.Length != 4) || !Int16.TryParse(sVersion, out iVersion) || (iVersion < 17))
+                if ((sVersion == null) || (sVersion.Length != 4) || !Int16.TryParse(sVersion, out iVersion) || (iVersion - MainGUI.PROGRAM_VERSION_GENESIS < MainGUI.MINIMUM_SUPPORTED_VERSION))
                     throw new System.InvalidOperationException("Error: \'version\' element is invalid.  Valid values are 2011 onwards.");
                 else
-                    Reg.SetIs64Bit((iVersion >= 30));
+                    Reg.SetIs64Bit((iVersion - MainGUI.PROGRAM_VERSION_GENESIS >= MainGUI.PREFER64BITFROMVERSION));
 
                 try
                 {

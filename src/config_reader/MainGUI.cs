@@ -77,8 +77,8 @@ namespace allatro
 
         public bool IsAccountsInstalled { get { return VersionCombo.Items.Count>0; } }
 
-        private string sBaseRegKey { get { return (VersionCombo.SelectedItem as VersionData)?.RegistryKey ?? string.Empty; } }
-        private int SelectedVersion { get { return (VersionCombo.SelectedItem as VersionData)?.Version ?? 0; } }
+        private string sBaseRegKey { get { return sLastVersion?.RegistryKey ?? string.Empty; } }
+        private int SelectedVersion { get { return sLastVersion?.Version ?? 0; } }
 
         enum RelocatePosition { ToOriginalLocation, ToExpandedLocation };
 
@@ -91,7 +91,7 @@ namespace allatro
                 foreach (var k in accountsKey)
                 {
                     // match registry key
-                    Regex regex = new Regex(@"Accounts (\d\d\d\d)|V(\d\d)");
+                    Regex regex = new Regex(@"Accounts (\d\d\d\d)|V(\d\d)", RegexOptions.IgnoreCase);
                     Match match = regex.Match(k);
                     if (match.Success)
                     {
@@ -339,6 +339,7 @@ namespace allatro
                     return;
                 }
             }
+            sLastVersion = VersionCombo.SelectedItem as VersionData;
             bool HKCUEnabled = true;
             bool HKLMEnabled = true;
             string HKLMMsg = null;
@@ -462,7 +463,7 @@ namespace allatro
                     && (ctrl.Name != "HKLMMessage")
                     && (ctrl.Enabled != enabled))
                 {
-                    ctrl.Enabled = enabled;
+                    ctrl.Enabled = enabled && !(ctrl is CheckBox && ((TextBox)(ConfigControlLink)ctrl.Tag).Text != "");
                 }
             }
         }

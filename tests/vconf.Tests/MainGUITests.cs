@@ -68,7 +68,7 @@ namespace allatro.Tests
             using (MainGUI gui = Open())
             {
                 ComboBox versions = gui.Get<ComboBox>("VersionCombo");
-                Assert.Equal(1, versions.Items.Count);
+                Assert.Single(versions.Items);
                 Assert.False(versions.Enabled);
             }
         }
@@ -202,14 +202,14 @@ namespace allatro.Tests
                     chooser.Tick += (s, e) =>
                     {
                         Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
-                        TreeView tree = dialog?.Controls.OfType<TreeView>().First();
-                        if (tree?.SelectedNode != null)
+                        if (dialog != null)
                         {
                             chooser.Stop();
-                            startedAt = (string)tree.SelectedNode.Tag;
-                            tree.SelectedNode.Expand();
-                            tree.SelectedNode = tree.SelectedNode.Nodes.Cast<TreeNode>().First(n => n.Text == "Company");
-                            dialog.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick();
+                            TreeView tree = dialog.Controls.OfType<TreeView>().First();
+                            startedAt = (string)tree.SelectedNode?.Tag;
+                            tree.SelectedNode?.Expand();
+                            tree.SelectedNode = tree.SelectedNode?.Nodes.Cast<TreeNode>().FirstOrDefault(n => n.Text == "Company");
+                            dialog.Controls.OfType<Button>().First(b => b.Text == (startedAt == start ? "OK" : "Cancel")).PerformClick();
                         }
                     };
                     chooser.Start();

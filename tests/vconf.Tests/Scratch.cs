@@ -27,6 +27,10 @@ namespace allatro.Tests
         // An empty registry and an empty start folder.
         public static void Reset()
         {
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            {
+                form.Dispose();
+            }
             Registry.LocalMachine.DeleteSubKeyTree(@"Software\Sage", false);
             Registry.CurrentUser.DeleteSubKeyTree(@"Software\Sage", false);
             string start = Path.Combine(Folder, "start");

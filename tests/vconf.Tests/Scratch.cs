@@ -14,6 +14,7 @@ namespace allatro.Tests
     static class Scratch
     {
         public static readonly string Folder = Path.Combine(Path.GetTempPath(), "vconf-tests");
+        public static readonly string Start = Path.Combine(Folder, "start");
 
         // Mono keeps HKLM under MONO_REGISTRY_PATH and HKCU under $HOME/.mono/registry, and reads
         // both once: point them at the scratch folder before anything opens the registry.
@@ -33,19 +34,11 @@ namespace allatro.Tests
             }
             Registry.LocalMachine.DeleteSubKeyTree(@"Software\Sage", false);
             Registry.CurrentUser.DeleteSubKeyTree(@"Software\Sage", false);
-            string start = Path.Combine(Folder, "start");
-            if (Directory.Exists(start))
+            if (Directory.Exists(Start))
             {
-                Directory.Delete(start, true);
+                Directory.Delete(Start, true);
             }
-            Directory.CreateDirectory(start);
-        }
-
-        public static string Start { get { return Path.Combine(Folder, "start"); } }
-
-        public static RegistryKey Hive(RegistryHelper.RegistryHiveEnum hive)
-        {
-            return hive == RegistryHelper.RegistryHiveEnum.HKLM ? Registry.LocalMachine : Registry.CurrentUser;
+            Directory.CreateDirectory(Start);
         }
 
         // Runs an action that opens modal dialogs, and answers them in turn with the buttons named: returns their captions.

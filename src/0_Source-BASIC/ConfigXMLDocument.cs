@@ -217,6 +217,7 @@ namespace allatro
             catch (InvalidOperationException ex)
             {
                 LogMessage(ex.Message);
+                bValid = false;
             }
             return bValid;
         }

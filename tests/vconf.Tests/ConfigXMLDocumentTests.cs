@@ -18,8 +18,9 @@ namespace allatro.Tests
             Scratch.Reset();
         }
 
-        // Runs config.xml from the start folder as Program does, and returns the log, written when the document is finalized.
-        static string Run(string xml, string log)
+        // Runs config.xml from the start folder as Program does, checks whether it reports success, and returns the log,
+        // written when the document is finalized.
+        static string Run(string xml, string log, bool valid)
         {
             File.WriteAllText(Path.Combine(Scratch.Start, "config.xml"), xml);
             typeof(ConfigXMLDocument).GetField("bValid", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
@@ -29,11 +30,13 @@ namespace allatro.Tests
             {
                 Assert.True(new ConfigXMLDocument().XMLFileExists());
                 // On a thread of its own, so that no stack still holds the document when it is collected.
-                Thread process = new Thread(() => new ConfigXMLDocument().ProcessXMLFile());
+                bool processed = !valid;
+                Thread process = new Thread(() => processed = new ConfigXMLDocument().ProcessXMLFile());
                 process.Start();
                 process.Join();
                 GC.Collect();
                 GC.WaitForPendingFinalizers();
+                Assert.Equal(valid, processed);
             }
             finally
             {
@@ -56,7 +59,7 @@ namespace allatro.Tests
                 key.SetValue("ReportsPath", @"U:\Reports");
             }
 
-            string log = Run(Example, "vconf.log");
+            string log = Run(Example, "vconf.log", true);
 
             using (RegistryKey hklm = Registry.LocalMachine.OpenSubKey(Settings))
             using (RegistryKey hkcu = Registry.CurrentUser.OpenSubKey(Settings))
@@ -77,7 +80,7 @@ namespace allatro.Tests
         [Fact]
         public void AVersionBefore2011IsRefused()
         {
-            string log = Run(Example.Replace("<version>2020</version>", "<version>2010</version>"), "vconf.log");
+            string log = Run(Example.Replace("<version>2020</version>", "<version>2010</version>"), "vconf.log", false);
 
             Assert.Contains("Error: 'version' element is invalid.  Valid values are 2011 onwards.", log);
             AssertNothingWritten();
@@ -86,11 +89,11 @@ namespace allatro.Tests
         [Fact]
         public void AFileThatBreaksItsDTDOrDeletesAPathThatHoldsAValueIsRefused()
         {
-            string log = Run(Example.Replace("<hklm>", "<hklm><unknown/>"), "config.txt");
+            string log = Run(Example.Replace("<hklm>", "<hklm><unknown/>"), "config.txt", false);
             Assert.Contains("Error validating XML", log);
             AssertNothingWritten();
 
-            log = Run(Example.Replace("<reportspath delete=\"true\"></reportspath>", "<reportspath delete=\"true\">U:\\Reports</reportspath>"), "vconf.log");
+            log = Run(Example.Replace("<reportspath delete=\"true\"></reportspath>", "<reportspath delete=\"true\">U:\\Reports</reportspath>"), "vconf.log", false);
             Assert.Contains("Error: reportspath has been specified for deletion but contains a value.", log);
             AssertNothingWritten();
         }

@@ -82,7 +82,7 @@ namespace allatro
 
         enum RelocatePosition { ToOriginalLocation, ToExpandedLocation };
 
-        void EnuemrateInstallations(ISet<VersionData> Installs, Microsoft.Win32.RegistryKey Key)
+        void EnumerateInstallations(ISet<VersionData> Installs, Microsoft.Win32.RegistryKey Key)
         {
             try
             {
@@ -119,13 +119,13 @@ namespace allatro
         public MainGUI()
         {
             InitializeComponent();
-            AddAboutToSytemMenu();
+            AddAboutToSystemMenu();
 
             // Enumerate all accounts installation
             var Installs = new HashSet<VersionData>(new VersionDataComparer());
-            EnuemrateInstallations(Installs, Microsoft.Win32.RegistryKey.OpenBaseKey(Microsoft.Win32.RegistryHive.LocalMachine, Microsoft.Win32.RegistryView.Registry32));
-            EnuemrateInstallations(Installs, Microsoft.Win32.RegistryKey.OpenBaseKey(Microsoft.Win32.RegistryHive.LocalMachine, Microsoft.Win32.RegistryView.Registry64));
-            EnuemrateInstallations(Installs, Microsoft.Win32.Registry.CurrentUser);
+            EnumerateInstallations(Installs, Microsoft.Win32.RegistryKey.OpenBaseKey(Microsoft.Win32.RegistryHive.LocalMachine, Microsoft.Win32.RegistryView.Registry32));
+            EnumerateInstallations(Installs, Microsoft.Win32.RegistryKey.OpenBaseKey(Microsoft.Win32.RegistryHive.LocalMachine, Microsoft.Win32.RegistryView.Registry64));
+            EnumerateInstallations(Installs, Microsoft.Win32.Registry.CurrentUser);
 
             HKCUCompanyFile.Tag = new ConfigControlLink(HKCUCompanyFile, HKCUCompanyFileDelete, HKCUCompanyFileBrowse);
             HKCUData.Tag = new ConfigControlLink(HKCUData, HKCUDataDelete, HKCUDataBrowse);
@@ -487,7 +487,7 @@ namespace allatro
             bFormDirty = true;
         }
 
-        private void AddAboutToSytemMenu ()
+        private void AddAboutToSystemMenu ()
         {
             IntPtr MenuHandle = apiGetSystemMenu(Handle, 0);
             if (MenuHandle != IntPtr.Zero)

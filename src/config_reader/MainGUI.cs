@@ -19,7 +19,7 @@ namespace allatro
         public const short PROGRAM_VERSION_GENESIS = 1994;
 
         bool bFormDirty = false;
-        VersionData sLastVersion;
+        VersionData LastVersion;
         const int nExpandSize = 50;
         bool bExpanded = false;
         const int nAboutID = 256;
@@ -77,8 +77,8 @@ namespace allatro
 
         public bool IsAccountsInstalled { get { return VersionCombo.Items.Count>0; } }
 
-        private string sBaseRegKey { get { return sLastVersion?.RegistryKey ?? string.Empty; } }
-        private int SelectedVersion { get { return sLastVersion?.Version ?? 0; } }
+        private string sBaseRegKey { get { return LastVersion?.RegistryKey ?? string.Empty; } }
+        private int SelectedVersion { get { return LastVersion?.Version ?? 0; } }
 
         enum RelocatePosition { ToOriginalLocation, ToExpandedLocation };
 
@@ -322,7 +322,7 @@ namespace allatro
 
         void VersionCombo_Enter(object sender, EventArgs e)
         {
-            sLastVersion = VersionCombo.SelectedItem as VersionData;
+            LastVersion = VersionCombo.SelectedItem as VersionData;
         }
 
         void VersionCombo_SelectedIndexChanged(object sender, EventArgs e)
@@ -333,13 +333,13 @@ namespace allatro
                 {
                     VersionCombo.SelectedIndexChanged -= 
                         new EventHandler(VersionCombo_SelectedIndexChanged);
-                    VersionCombo.SelectedItem = sLastVersion;
+                    VersionCombo.SelectedItem = LastVersion;
                     VersionCombo.SelectedIndexChanged += 
                         new EventHandler(VersionCombo_SelectedIndexChanged);
                     return;
                 }
             }
-            sLastVersion = VersionCombo.SelectedItem as VersionData;
+            LastVersion = VersionCombo.SelectedItem as VersionData;
             bool HKCUEnabled = true;
             bool HKLMEnabled = true;
             string HKLMMsg = null;

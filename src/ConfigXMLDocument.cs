@@ -110,7 +110,7 @@ namespace allatro
                                 // element isn't equal to a string.Empty as per the MSDN documentation, so these cases
                                 // are protected against.
                                 case "companyfilepath":
-                                    if (CompanyFilePath.GetValue((int)Reg) == null)
+                                    if (CompanyFilePath.GetValue(Reg) == null)
                                         CompanyFilePath.SetValue(string.Empty, Reg);
                                     else if ((bool)DeleteCompanyFilePath.GetValue(Reg))
                                     {
@@ -157,10 +157,10 @@ namespace allatro
                             switch (oStack.Peek().ToString())
                             {
                                 case "version":
-                                    sVersion = XMLRdr.Value.ToString();
+                                    sVersion = XMLRdr.Value;
                                     break;
                                 case "logfile":
-                                    sLogFile = XMLRdr.Value.ToString();
+                                    sLogFile = XMLRdr.Value;
                                     sLogFile = sLogFile.Trim();
                                     if (sLogFile.Length == 0)
                                         sLogFile = sDefaultLogFile;

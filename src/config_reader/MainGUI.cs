@@ -87,8 +87,7 @@ namespace allatro
             try
             {
                 Key = Key.OpenSubKey("Software\\Sage");
-                string[] accountsKey = Key.GetSubKeyNames();
-                foreach (var k in accountsKey)
+                foreach (var k in Key.GetSubKeyNames())
                 {
                     // match registry key
                     Regex regex = new Regex(@"Accounts (\d\d\d\d)|V(\d\d)", RegexOptions.IgnoreCase);
@@ -176,7 +175,7 @@ namespace allatro
         void Browse_Click(object sender, EventArgs e)
         {
             ConfigControlLink link = (ConfigControlLink)((Control)sender).Tag;
-            TextBox field = (TextBox)link;
+            TextBox field = link;
             FolderBrowserDialog browser = new FolderBrowserDialog();
 
             browser.ShowNewFolderButton = false;
@@ -471,8 +470,8 @@ namespace allatro
         void TextHasChanged(object sender, EventArgs e)
         {
             ConfigControlLink link = (ConfigControlLink)((Control)sender).Tag;
-            TextBox field = (TextBox)link;
-            CheckBox del = (CheckBox)link;
+            TextBox field = link;
+            CheckBox del = link;
 
             del.Enabled = (field.Text == "" ? true : false);
             if ((field.Text != "") && del.Checked)
@@ -501,8 +500,7 @@ namespace allatro
         {
             if (msg.Msg == 274)
             {
-                int result = msg.WParam.ToInt32();
-                if (result == nAboutID)
+                if (msg.WParam.ToInt32() == nAboutID)
                 {
                     AboutBox box = new AboutBox();
                     box.Show(this);

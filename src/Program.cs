@@ -50,7 +50,7 @@ namespace vconf
                 }
                 else
                 {
-                                      GUI.ShowNoInstallationsMessage();
+                    GUI.ShowNoInstallationsMessage();
                 }
             }
 

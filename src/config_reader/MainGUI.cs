@@ -434,7 +434,7 @@ namespace allatro
                 }
             }
             bFormDirty = false;
-       }
+        }
 
         void RelocateTabControls(TabPage tab, RelocatePosition relocate)
         {

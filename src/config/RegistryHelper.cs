@@ -32,9 +32,9 @@ namespace allatro
         public void SetIs64Bit( bool Is64Bit ) { _Is64Bit = Is64Bit; }
         public bool GetIs64Bit() { return _Is64Bit; }
 
-        public static implicit operator int( RegistryHelper arg1 )
+        public static implicit operator int( RegistryHelper helper )
         {
-            return ( int )( arg1.Get() );
+            return ( int )( helper.Get() );
         }
 
         private RegistryKey GetHive()
